@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class EnemyFireControl : MonoBehaviour 
+{
+	
+	public GameObject enemyFire;
+	public Status status;
+	
+	void Start () 
+	{
+		
+	}
+	
+	
+	void Update () 
+	{
+		if(status.hp <= 0)
+			return;
+		
+		if(Global.isPause ||  Global.attack || Global.isSucess)
+		{
+			enemyFire.SetActive(false);
+		}
+		
+		else
+		{
+			if(Global.attackOnPlayer)
+			{
+				enemyFire.SetActive(true);
+			}
+			else
+			{
+				enemyFire.SetActive(false);
+			}
+		}
+	}
+}
