@@ -167,7 +167,7 @@ namespace UnityEngine
 			screen = drawing;
 			foreach (KeyValuePair<GameObject, float> due in destroys.FindAll(d => d.Value <= Time.time))
 			{
-				Destroy(due.Key);
+				Object.DestroyImmediate(due.Key);
 				destroys.Remove(due);
 			}
 			key = null;
@@ -184,16 +184,6 @@ namespace UnityEngine
 		internal static void LoadAfterFrame(object level)
 		{
 			levelToLoad = level;
-		}
-
-		static void Destroy(GameObject go)
-		{
-			go.destroyed = true;
-			objects.Remove(go);
-			foreach (Transform child in go.transform.children)
-			{
-				Destroy(child.gameObject);
-			}
 		}
 
 		static bool Live(MonoBehaviour behaviour)

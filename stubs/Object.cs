@@ -44,6 +44,16 @@ namespace UnityEngine
 				Engine.destroys.Add(new KeyValuePair<GameObject, float>(obj as GameObject ?? ((Component)obj).gameObject, Time.time + t));
 			}
 		}
+
+		public static void DestroyImmediate(GameObject go)
+		{
+			go.destroyed = true;
+			Engine.objects.Remove(go);
+			foreach (Transform child in go.transform.children)
+			{
+				DestroyImmediate(child.gameObject);
+			}
+		}
 	}
 
 	public class GameObject : Object
@@ -118,12 +128,12 @@ namespace UnityEngine
 					behaviour.awoken = behaviour.started = false;
 				}
 			}
+			Engine.objects.Add(copy);
 			copy.transform.children = new List<Transform>();
 			foreach (Transform child in transform.children)
 			{
 				copy.transform.children.Add(child.gameObject.Copy(copies).transform);
 			}
-			Engine.objects.Add(copy);
 			return copy;
 		}
 	}

@@ -3,46 +3,30 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules the jobs rest on, through the classes as the scripts use them.
+// The rules the jobs rest on, through the classes as the level scene joins them.
 public class RuleTests
 {
-	static T Scene<T>(string name, System.Func<T> build)
+	static float Yaw(Vector3 direction)
 	{
-		T made = default(T);
-		Engine.AddScene(name, () => made = build());
-		Engine.LoadLevel(name);
-		return made;
+		return Quaternion.LookRotation(direction).eulerAngles.y;
 	}
 
 	[Fact]
-	public void PatrolWalksItsRouteFacingWhereItGoesAndStandsStillWhenTheGameStops()
+	public void PatrolWalksFromPointToPointFacingWhereItGoesAndStandsStillWhenTheGameStops()
 	{
-		PatrolBehavior patrol = Scene("Patrol", () =>
-		{
-			GameObject enemy = Engine.Prefab(new GameObject("Enemy"));
-			enemy.AddComponent<Animation>();
-			enemy.AddComponent<PatrolBehavior>();
-			Transform first = new GameObject("First").transform;
-			first.position = new Vector3(0, 0, 2);
-			Transform second = new GameObject("Second").transform;
-			second.position = new Vector3(2, 0, 2);
-			// as GeneratePoints.WalkOnAtATime hands a copy its route
-			PatrolBehavior copy = (Object.Instantiate(enemy, Vector3.zero, Quaternion.identity) as GameObject).GetComponent<PatrolBehavior>();
-			copy.patrolPoints = new Transform[] { first, second };
-			copy.patrolWalkAnimationList = new AnimationClip[] { new AnimationClip { name = "walk" } };
-			copy.patrolWalkSpeed = 2f;
-			return copy;
-		});
-		Global.isPause = Global.attack = Global.isSucess = false;
-		Engine.Run(0.5f);
-		Assert.Equal("walk", patrol.animation.playing);
-		Assert.Equal(1f, patrol.transform.position.z, 1);
-		Assert.Equal(0f, patrol.transform.eulerAngles.y, 1);
-		Engine.Run(1.5f);
-		Assert.Equal(90f, patrol.transform.eulerAngles.y, 1);
-		Assert.Equal(2f, patrol.transform.position.x, 1);
+		PlayerPrefs.DeleteAll();
+		Shell.Start("Scene 1");
+		Engine.Run(0.1f);
+		PatrolBehavior patrol = GameObject.Find("Enemy(Clone)").GetComponent<PatrolBehavior>();
+		Vector3 first = patrol.patrolPoints[0].position;
+		float distance = Vector3.Distance(patrol.transform.position, first);
 		Engine.Run(1f);
-		Assert.Equal(270f, patrol.transform.eulerAngles.y, 1);
+		Assert.Equal(distance - patrol.patrolWalkSpeed, Vector3.Distance(patrol.transform.position, first), 1);
+		Assert.Equal(Yaw(first - patrol.transform.position), patrol.transform.eulerAngles.y, 1);
+		Assert.StartsWith("walk", patrol.animation.playing);
+		Engine.Run(distance);
+		Vector3 next = patrol.patrolPoints[1].position;
+		Assert.Equal(Yaw(next - first), patrol.transform.eulerAngles.y, 1);
 		foreach (System.Action<bool> stop in new System.Action<bool>[] { b => Global.isPause = b, b => Global.attack = b, b => Global.isSucess = b })
 		{
 			stop(true);
@@ -56,17 +40,14 @@ public class RuleTests
 	[Fact]
 	public void GunHanddleShowsOnlyTheSwitchedGunHidesThemAllAndShowsItAgain()
 	{
-		GunHanddle handdle = Scene("Guns", () =>
-		{
-			GunHanddle player = new GameObject("Player").AddComponent<GunHanddle>();
-			player.guns = new GameObject[] { new GameObject("Gun 0"), new GameObject("Gun 1"), new GameObject("Gun 2") };
-			return player;
-		});
-		handdle.SwitchGun(1);
-		Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(handdle.guns, g => g.activeSelf));
+		PlayerPrefs.DeleteAll();
+		Shell.Start("Scene 1");
+		GunHanddle handdle = GameObject.Find("Player").GetComponent<GunHanddle>();
+		handdle.SwitchGun(2);
+		Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(handdle.guns, g => g.activeSelf));
 		handdle.HideAllGuns();
 		Assert.Equal(new[] { false, false, false }, System.Array.ConvertAll(handdle.guns, g => g.activeSelf));
 		handdle.showGuns();
-		Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(handdle.guns, g => g.activeSelf));
+		Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(handdle.guns, g => g.activeSelf));
 	}
 }
