@@ -80,10 +80,17 @@ public static class Shell
 		Engine.Frame();
 	}
 
+	// The new log lines, a line said again and again collapsed, as Unity's console does.
 	static string NewLines(List<string> output)
 	{
-		output.AddRange(Engine.log.GetRange(printed, Engine.log.Count - printed));
-		printed = Engine.log.Count;
+		for (int count = 1; printed < Engine.log.Count; printed++, count++)
+		{
+			if (printed + 1 == Engine.log.Count || Engine.log[printed + 1] != Engine.log[printed])
+			{
+				output.Add(Engine.log[printed] + (count > 1 ? " (x" + count + ")" : ""));
+				count = 0;
+			}
+		}
 		return string.Join(Environment.NewLine, output);
 	}
 

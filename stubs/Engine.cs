@@ -71,6 +71,7 @@ namespace UnityEngine
 			invokes.Clear();
 			destroys.Clear();
 			touching.Clear();
+			RenderSettings.skybox = null;
 			loads++;
 			Debug.Log("loaded scene " + index + " \"" + scenes[index].Key + "\"");
 			scenes[index].Value();
@@ -221,7 +222,7 @@ namespace UnityEngine
 				{
 					SphereCollider a = colliders[i];
 					SphereCollider b = colliders[j];
-					if ((a.isTrigger || b.isTrigger) && Vector3.Distance(a.transform.position, b.transform.position) <= a.radius + b.radius)
+					if ((a.isTrigger || b.isTrigger) && a.transform.parent != b.transform && b.transform.parent != a.transform && Vector3.Distance(a.transform.position, b.transform.position) <= a.radius + b.radius)
 					{
 						KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
 						now.Add(pair);

@@ -46,7 +46,7 @@ public class AttackOnPlayer : MonoBehaviour
 			animation.CrossFade(attackAnimation[UnityEngine.Random.Range (0 , attackAnimation.GetLength(0) - 1 )].name, 0.2f , PlayMode.StopAll);
 			showKillScreenEffect = true;
 			gunHanddler.HideAllGuns();
-			attack = true;
+			Global.attack = true;
 			        
 		}
 		

@@ -30,6 +30,7 @@ public class GeneratePerachuteEnemies : MonoBehaviour {
         }
         if (selectedLevel == 2)
         {
+            InvokeRepeating("generatePerachuteEnemiees", 0, 4);
         }
         else if (selectedLevel == 3)
         {

@@ -80,4 +80,15 @@ public class HealthBar : MonoBehaviour {
             maxHealth = 1;
         }
     }
+    void playEnergySound()
+    {
+        if (Global.isSucess || Global.isPause || Global.attack || Global.selectGuns || !Global.attackOnPlayer)
+        {
+            return;
+        }
+        if (healthBarLength < 50)
+        {
+            EnergyLowsound.GetComponent<AudioSource>().Play();
+        }
+    }
 }
