@@ -100,7 +100,7 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		public static string path = "PlayerPrefs.txt";
+		const string path = "PlayerPrefs.txt";
 		static Dictionary<string, string> values;
 
 		static Dictionary<string, string> prefs

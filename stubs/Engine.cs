@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static readonly List<string> log = new List<string>();
 		public static List<string> screen = new List<string>();
 		public static bool quit;
-		public static int loads;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<KeyValuePair<GameObject, float>> destroys = new List<KeyValuePair<GameObject, float>>();
@@ -72,7 +71,6 @@ namespace UnityEngine
 			destroys.Clear();
 			touching.Clear();
 			RenderSettings.skybox = null;
-			loads++;
 			Debug.Log("loaded scene " + index + " \"" + scenes[index].Key + "\"");
 			scenes[index].Value();
 			foreach (GameObject go in objects.ToArray())
