@@ -164,7 +164,7 @@ public static class Scenes
 		attack.status = enemy.AddComponent<Status>();
 		attack.patrolBehavior = enemy.AddComponent<PatrolBehavior>();
 		attack.attackAnimation = new[] { Art<AnimationClip>("attack 1"), Art<AnimationClip>("attack 2") };
-		Trigger(Make("Sight", 0, 0, enemy.transform), 15f).AddComponent<ActiveAllEnemies>().status = attack.status;
+		Trigger(Make("Sight", 0, 0, enemy.transform), 15f).AddComponent<ActivateAllEnemies>().status = attack.status;
 
 		GeneratePoints points = game.AddComponent<GeneratePoints>();
 		points.generateObject = Engine.Prefab(enemy);

@@ -45,6 +45,12 @@ namespace UnityEngine
 			}
 		}
 
+		public static T FindObjectOfType<T>() where T : Component
+		{
+			GameObject found = Engine.objects.Find(o => o.activeInHierarchy && o.GetComponent<T>() != null);
+			return found == null ? null : found.GetComponent<T>();
+		}
+
 		public static void DestroyImmediate(GameObject go)
 		{
 			go.destroyed = true;

@@ -128,13 +128,17 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void GameOverWhenHealthIsGoneRestartsOrGoesToTheMenu()
+	public void GameOverWhenHealthIsGoneContinuesRestartsOrGoesToTheMenu()
 	{
 		Start(4);
 		Until(() => Global.attackOnPlayer);
 		Until(() => Shell.Run("destroy Enemy(Clone)") != null && Global.attack);
 		Assert.Equal(0, HealthBar.curHealth);
 		Assert.Contains("game over dialog", Shell.Run("show"));
+		Shell.Run("click resume");
+		Assert.False(Global.attack);
+		Assert.Equal(100, HealthBar.curHealth);
+		Until(() => Shell.Run("destroy Enemy(Clone)") != null && Global.attack);
 		Assert.Contains("loaded scene 5 \"Scene 4\"", Shell.Run("click restart"));
 		Until(() => Global.attack);
 		Assert.Contains("loaded scene 0", Shell.Run("click menu"));
@@ -171,6 +175,11 @@ public class LevelTests
 		string prefs = File.ReadAllText("PlayerPrefs.txt");
 		Assert.Contains("selectedLevel=2", prefs);
 		Assert.Contains("unlockLevel=2", prefs);
+		Start(1);
+		PlayerPrefs.SetInt("unlockLevel", 4);
+		Shell.Run("destroy stag");
+		Shell.Run("key N");
+		Assert.Equal(4, PlayerPrefs.GetInt("unlockLevel", 0));
 		Start(1);
 		Shell.Run("destroy stag");
 		Assert.Contains("loaded scene 2", Shell.Run("key A"));

@@ -5,6 +5,15 @@ using Xunit;
 // Jobs 1-3: the title, level menu and gun menu, as the example runs them.
 public class MenuTests
 {
+	static string ShowOnAWiderScreen()
+	{
+		Screen.width = 1024;
+		Engine.Frame();
+		string screen = Shell.Run("show");
+		Screen.width = 800;
+		return screen;
+	}
+
 	[Fact]
 	public void TitleOpensTheStoreAsksBeforeQuittingAndPlays()
 	{
@@ -45,6 +54,12 @@ public class MenuTests
 		Assert.Contains("loaded scene 0", Shell.Run("click home"));
 		Shell.Start("LevelMenu");
 		Assert.Contains("loaded scene 0", Shell.Run("key Escape"));
+		PlayerPrefs.SetInt("unlockLevel", 6);
+		Shell.Start("LevelMenu");
+		string screen = ShowOnAWiderScreen();
+		Assert.Contains("DrawTexture 0,0,1024,480 level menu background", screen);
+		Assert.Contains("level 5", screen);
+		Assert.Contains("play", screen);
 	}
 
 	[Fact]
@@ -65,5 +80,11 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("selectedLevel", 0));
 		Shell.Start("GunMenu");
 		Assert.Contains("loaded scene 0", Shell.Run("click home"));
+		PlayerPrefs.SetInt("unlockLevel", 5);
+		Shell.Start("GunMenu");
+		string screen = ShowOnAWiderScreen();
+		Assert.Contains("DrawTexture 0,0,1024,480 gun menu background", screen);
+		Assert.Contains("play", screen);
+		Assert.Contains("Gun 4(Clone)", Shell.Run("objects"));
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ActiveAllEnemies : MonoBehaviour 
+public class ActivateAllEnemies : MonoBehaviour 
 {
 	
 	public Status status;

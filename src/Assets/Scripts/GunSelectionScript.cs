@@ -3,8 +3,8 @@ using UnityEngine;
 public class GunSelectionScript : MonoBehaviour {
     public Texture bg;
     public GameObject gun;
-    private float SW = Screen.width;
-    private float SH = Screen.height;
+    private float SW { get { return Screen.width; } }
+    private float SH { get { return Screen.height; } }
 	// Use this for initialization
 	void Start () {
 	

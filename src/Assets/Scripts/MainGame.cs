@@ -125,6 +125,8 @@ public class MainGame : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width * 0.42f, Screen.height * .35f, Screen.width * 0.12f, Screen.height * 0.1f), string.Empty, skin.customStyles[5]))
             {
                 Global.attack = false;
+                HealthBar.curHealth = HealthBar.maxHealth;
+                FindObjectOfType<HealthBar>().healthBarLength = 200f;
                 adbuz = true;
                 gunHanddler.showGuns();
             }
@@ -177,7 +179,7 @@ public class MainGame : MonoBehaviour
                 Global.isSucess = false;
                 PlayerPrefs.SetInt("selectedLevel", selectedLevel + 1);
                 PlayerPrefs.Save();
-                PlayerPrefs.SetInt("unlockLevel", selectedLevel + 1);
+                PlayerPrefs.SetInt("unlockLevel", Math.Max(PlayerPrefs.GetInt("unlockLevel", 1), selectedLevel + 1));
                 PlayerPrefs.Save();
                 adbuz = true;
                 Application.LoadLevel(1);

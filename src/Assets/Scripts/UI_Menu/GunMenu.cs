@@ -9,8 +9,8 @@ public class GunMenu : MonoBehaviour
 	public GameObject Gamelevel3 ;
     public GameObject GameLevel4;
 	public Texture LevelLocked; 
-	private  float SW = Screen.width ; 
-	private  float SH = Screen.height;
+	private  float SW { get { return Screen.width; } }
+	private  float SH { get { return Screen.height; } }
     public GUISkin skins; 
     public int counter ;
     public float localSpeed = 5f;
@@ -40,9 +40,9 @@ public class GunMenu : MonoBehaviour
     public AudioClip buttonClick ;
 	void Start () {
         unlockedLevels = PlayerPrefs.GetInt("unlockLevel", 1);
-        if (unlockedLevels > 10)
+        if (unlockedLevels > 4)
         {
-            unlockedLevels = 10;
+            unlockedLevels = 4;
         }
 
         counter = unlockedLevels;

@@ -10,8 +10,8 @@ public class LevelMenu : MonoBehaviour
 	public Texture GameLevel4;
 	public Texture Gamelevel5;
 	public Texture LevelLocked; 
-	private  float SW = Screen.width ; 
-	private  float SH = Screen.height;
+	private  float SW { get { return Screen.width; } }
+	private  float SH { get { return Screen.height; } }
     public GUISkin skins; 
     public int counter ;
     public float localSpeed = 5f;
@@ -43,9 +43,9 @@ public class LevelMenu : MonoBehaviour
     public AudioClip buttonClick ;
 	void Start () {
         unlockedLevels =  PlayerPrefs.GetInt("unlockLevel", 1);
-        if (unlockedLevels > 10)
+        if (unlockedLevels > 5)
         {
-            unlockedLevels = 10;
+            unlockedLevels = 5;
         }
 
         counter = unlockedLevels;
