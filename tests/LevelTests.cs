@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4-13: the level scene, as the example runs it.
+// The level scene, as the example runs it.
 public class LevelTests
 {
 	static string Start(int level)

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-3: the title, level menu and gun menu, as the example runs them.
+// The title, level menu and gun menu, as the example runs them.
 public class MenuTests
 {
 	static string ShowOnAWiderScreen()

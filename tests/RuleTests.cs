@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules the jobs rest on, through the classes as the level scene joins them.
+// The rules the level scene rests on, through its classes as the scene joins them.
 public class RuleTests
 {
 	static float Yaw(Vector3 direction)
