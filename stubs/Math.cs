@@ -132,8 +132,6 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public Rect(Rect source) : this(source.x, source.y, source.width, source.height) { }
-
 		public override string ToString()
 		{
 			return Math.Round(x) + "," + Math.Round(y) + "," + Math.Round(width) + "," + Math.Round(height);

@@ -53,7 +53,7 @@ public class FirstSceneScript : MonoBehaviour {
         }
         if (isExit)
         {
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * .36f, Screen.height * .08f, Screen.width * 0.6f, Screen.height * .4f)), btnExit);
+            GUI.DrawTexture(new Rect(Screen.width * .36f, Screen.height * .08f, Screen.width * 0.6f, Screen.height * .4f), btnExit);
             if (GUI.Button(new Rect(Screen.width * .45f, Screen.height * .35f, Screen.width * 0.15f, Screen.height * 0.1f), string.Empty, skin.customStyles[3]))
             {
                 Application.Quit();

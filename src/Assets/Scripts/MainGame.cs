@@ -75,8 +75,8 @@ public class MainGame : MonoBehaviour
         GUI.Label(new Rect(Screen.width * 0.12f, Screen.height * .3f, 100, 20), string.Empty + Global.deadCount * 10, skin.customStyles[12]);
         if (Global.isPause)
         {
-            GUI.DrawTexture(new Rect(new Rect(0, 0, Screen.width, Screen.height)), MainBg);
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * .36f, Screen.height * .08f, Screen.width * 0.6f, Screen.height * .4f)), buttonPause);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), MainBg);
+            GUI.DrawTexture(new Rect(Screen.width * .36f, Screen.height * .08f, Screen.width * 0.6f, Screen.height * .4f), buttonPause);
             if (adbuz)
             {
                 AdBuddizBinding.ShowAd();
@@ -116,8 +116,8 @@ public class MainGame : MonoBehaviour
                 AdBuddizBinding.ShowAd();
                 adbuz = false;
             }
-            GUI.DrawTexture(new Rect(new Rect(0, 0, Screen.width, Screen.height)), MainBg);
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * .36f, Screen.height * .08f, Screen.width * 0.6f, Screen.height * .4f)), gameOverBg);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), MainBg);
+            GUI.DrawTexture(new Rect(Screen.width * .36f, Screen.height * .08f, Screen.width * 0.6f, Screen.height * .4f), gameOverBg);
             GUI.Button(new Rect(Screen.width * 0.02f, Screen.height * .2f, Screen.width * 0.15f, Screen.height * 0.08f), string.Empty, skin.customStyles[13]);
             GUI.Button(new Rect(Screen.width * 0.02f, Screen.height * .3f, Screen.width * 0.15f, Screen.height * 0.08f), string.Empty, skin.customStyles[14]);
             GUI.Label(new Rect(Screen.width * 0.10f, Screen.height * .22f, Screen.width * 0.05f, Screen.height * 0.02f), string.Empty + Global.deadCount + "/" + numberofenemies, skin.customStyles[12]);
@@ -158,8 +158,8 @@ public class MainGame : MonoBehaviour
                 AdBuddizBinding.ShowAd();
                 adbuz = false;
             }
-            GUI.DrawTexture(new Rect(new Rect(0, 0, Screen.width, Screen.height)), MainBg);
-            GUI.DrawTexture(new Rect(new Rect(Screen.width * .36f, Screen.height * .08f, Screen.width * 0.6f, Screen.height * .4f)), buttonCleared);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), MainBg);
+            GUI.DrawTexture(new Rect(Screen.width * .36f, Screen.height * .08f, Screen.width * 0.6f, Screen.height * .4f), buttonCleared);
             GUI.Button(new Rect(Screen.width * 0.02f, Screen.height * .2f, Screen.width * 0.15f, Screen.height * 0.08f), string.Empty, skin.customStyles[13]);
             GUI.Button(new Rect(Screen.width * 0.02f, Screen.height * .3f, Screen.width * 0.15f, Screen.height * 0.08f), string.Empty, skin.customStyles[14]);
             GUI.Label(new Rect(Screen.width * 0.10f, Screen.height * .22f, Screen.width * 0.05f, Screen.height * 0.02f), string.Empty + Global.deadCount + "/" + numberofenemies, skin.customStyles[12]);
