@@ -32,7 +32,7 @@ public class AttackOnPlayer : MonoBehaviour
 
 		scriptAttackOnPlayer = this;
 		killScreenEffect = Resources.Load ("kill-screen-effect") as Texture;
-		gunHanddler = GameObject.Find ("Player").GetComponent<GunHanddle>() as GunHanddle;
+		gunHanddler = GameObject.Find ("Player").GetComponent<GunHanddle>();
 		
 	}
 	
