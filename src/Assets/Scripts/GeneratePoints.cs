@@ -17,7 +17,7 @@ public class GeneratePoints : MonoBehaviour {
     int selectedLevel;
     public float walkSpeed = 1.0f;
     public float runSpeed = 2.0f;
-    float deerGenerateTime = 7.0f;
+    float enemyGenerateTime = 7.0f;
 
     public Material skb1;
     public Material skb2;
@@ -31,56 +31,56 @@ public class GeneratePoints : MonoBehaviour {
         Global.enemyCounter = 0;
         if (selectedLevel == 1)
         {
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
             RenderSettings.skybox = skb1;
         }
         else if (selectedLevel == 2)
         {
             print("level2");
 
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
             RenderSettings.skybox = skb2;
         }
         else if (selectedLevel == 3)
         {
             print("level3");
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
             RenderSettings.skybox = skb3;
 
         }
         else if (selectedLevel == 4)
         {
             print("level4");
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
 
         }
         else if (selectedLevel == 5)
         {
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
             RenderSettings.skybox = skb4;
 
         }
         else if (selectedLevel == 6)
         {
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
         }
         else if (selectedLevel == 7)
         {
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
         }
         else if (selectedLevel == 8)
         {
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
         }
         else if (selectedLevel == 9)
         {
             print("9");
             secondGenerateObject.SetActive(true);
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
         }
         else if (selectedLevel == 10)
         {
-            InvokeRepeating("WalkOnAtATime", 0, deerGenerateTime);
+            InvokeRepeating("WalkOnAtATime", 0, enemyGenerateTime);
         }
 	}
     void Start()
@@ -118,10 +118,10 @@ public class GeneratePoints : MonoBehaviour {
         }
         Global.enemyCounter++;
         GameObject obj = Instantiate(generateObject, generatingPoints[Random.Range(0, totalGenPoints)].transform.position, Quaternion.identity) as GameObject;
-        PatrolBehavior deerObj = obj.GetComponent<PatrolBehavior>();
-        deerObj.patrolPoints = patrolPoints[Random.Range(0, patrolPoints.Length)].points;
-        deerObj.patrolWalkAnimationList = walkAnimationList;
-        deerObj.patrolWalkSpeed = walkSpeed;
+        PatrolBehavior enemy = obj.GetComponent<PatrolBehavior>();
+        enemy.patrolPoints = patrolPoints[Random.Range(0, patrolPoints.Length)].points;
+        enemy.patrolWalkAnimationList = walkAnimationList;
+        enemy.patrolWalkSpeed = walkSpeed;
         GameObject[] autoEnemies = GameObject.FindGameObjectsWithTag("stag");
         if (selectedLevel == 1)
         {
@@ -248,17 +248,17 @@ public class GeneratePoints : MonoBehaviour {
     void WalkAndRun()
     {
         GameObject obj = Instantiate(generateObject, generatingPoints[Random.Range(0, generatingPoints.Length)].transform.position, Quaternion.identity) as GameObject;
-        PatrolBehavior deerObj = obj.GetComponent<PatrolBehavior>();
-        deerObj.patrolPoints = patrolPoints[Random.Range(0, patrolPoints.Length)].points;
+        PatrolBehavior enemy = obj.GetComponent<PatrolBehavior>();
+        enemy.patrolPoints = patrolPoints[Random.Range(0, patrolPoints.Length)].points;
         if (Random.Range(0, 2) == 1)
         {
-            deerObj.patrolWalkAnimationList = runAnimationList;
-            deerObj.patrolWalkSpeed = runSpeed;
+            enemy.patrolWalkAnimationList = runAnimationList;
+            enemy.patrolWalkSpeed = runSpeed;
         }
         else
         {
-            deerObj.patrolWalkAnimationList = walkAnimationList;
-            deerObj.patrolWalkSpeed = walkSpeed;
+            enemy.patrolWalkAnimationList = walkAnimationList;
+            enemy.patrolWalkSpeed = walkSpeed;
         }
         GameObject[] autoEnemies = GameObject.FindGameObjectsWithTag("stag");
         if (autoEnemies.Length >= 9)

@@ -7,7 +7,7 @@ public class HealthBar : MonoBehaviour {
     public Texture2D fgImage;
     public GUISkin sking;
     public float healthBarLength;
-    private bool isTrue;
+    private bool isOutOfHealth;
     public Texture gameOver;
     public GameObject EnergyLowsound;
     int selectedLevel;
@@ -63,7 +63,7 @@ public class HealthBar : MonoBehaviour {
         {
             curHealth = 0;
             print("health bar Zero ");
-            isTrue = true;
+            isOutOfHealth = true;
             Global.attack = true;
         }
         else if(healthBarLength > 0 && autoEnemies.Length <= 0)

@@ -15,7 +15,7 @@ public class MainGame : MonoBehaviour
     public static bool sucess;
     public GunHanddle gunHanddle;
     public FPSInputController inputControler;
-    private bool isTrue;
+    private bool isLoadingNextLevel;
     public Texture gameOverBg;
     public Texture MainBg;
     public Transform bombexploin;
@@ -175,7 +175,7 @@ public class MainGame : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width * 0.61f, Screen.height * .35f, Screen.width * 0.12f, Screen.height * 0.1f), string.Empty, skin.customStyles[0])||Input.GetKeyDown(KeyCode.N))
             {
                 print("next level...");
-                isTrue = true;
+                isLoadingNextLevel = true;
                 Global.isSucess = false;
                 PlayerPrefs.SetInt("selectedLevel", selectedLevel + 1);
                 PlayerPrefs.Save();
@@ -197,7 +197,7 @@ public class MainGame : MonoBehaviour
         GameObject[] autoEnemies = GameObject.FindGameObjectsWithTag("stag");
         if (autoEnemies.Length == 0)
         {
-            if (!isTrue)
+            if (!isLoadingNextLevel)
             {
                 Global.isSucess = true;
             }
