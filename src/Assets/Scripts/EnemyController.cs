@@ -136,16 +136,14 @@ public class EnemyController : MonoBehaviour  {
 			if(currentBulletsInMagazine > 0)
 			{
 				animation.Play(attackAnim.name ,PlayMode.StopAll);
-				float targetAngle = Vector3.Angle(player.position - transform.position ,transform.TransformDirection(Vector3.forward));
 				    for (int i = 1; i <= totalBulletsFireInSingleShoot; i++)
 				    {
-			        Vector3 newDir1 = player.position - bulletPosition.position;
 				
-				  Transform bullet1 = Instantiate(bullet,bulletPosition.position, player.rotation)as Transform ;
-                     Vector3 aimDir1 = ((player.position) - bulletPosition.position).normalized *bulletSpeed;
-                    bullet1.rigidbody.velocity = aimDir1;
+				  Transform newBullet = Instantiate(bullet,bulletPosition.position, player.rotation)as Transform ;
+                     Vector3 aimDir = ((player.position) - bulletPosition.position).normalized *bulletSpeed;
+                    newBullet.rigidbody.velocity = aimDir;
 					
-					Destroy(bullet1.gameObject,2.5f);
+					Destroy(newBullet.gameObject,2.5f);
 					currentBulletsInMagazine --;
                         }
 				nextFire = Time.time + fireRate;
